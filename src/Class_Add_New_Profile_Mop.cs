@@ -85,14 +85,14 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 
 			// 3.2) ToolProfile
 			int m_ToolNumber=0;
-			// End mill and ball nose both map to 1; any other tool type leaves 0.
+			// End mill maps to 1 and ball nose to its own profile; any other tool type leaves 0.
 			if(toolType==(int) ToolScale.END_MILL)
 			{
 				m_ToolNumber=1;
 			}
 			else if (toolType==(int) ToolScale.BALLNOSE_MILL)
 			{
-				m_ToolNumber=1;
+				m_ToolNumber=(int) ToolProfiles.BallNose;
 			}
 			else if (toolType==(int) ToolScale.V_MILL)
 			{

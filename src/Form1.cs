@@ -127,8 +127,8 @@ namespace Break_Edges
 			set;
 		}
 		/// <summary>
-		/// These static fields are read once, when the class is first used, from whatever view is
-		/// active at that moment. The constructor refreshes file, but not view.
+		/// These static fields are first read when the class is first used. The constructor reads
+		/// both again from the view that is active when the dialog opens.
 		/// </summary>
 		public static ICADView view = CamBamUI.MainUI.ActiveView;
 		public static CADFile file = view.CADFile;
@@ -192,6 +192,7 @@ namespace Break_Edges
 			;
 			style.GetCAMStyle();
 			style.SetActive();
+			view = CamBamUI.MainUI.ActiveView;
 			file = CamBamUI.MainUI.ActiveView.CADFile;
 			ShapeList original_list = new ShapeList();
 
@@ -222,6 +223,7 @@ namespace Break_Edges
 			}
 			Select_Style_comboBox1.Items.Clear();
 			Select_Style_comboBox1.Items.Clear();
+			Selected_Style = null;
 			Select_Style_comboBox1.Text = "Using Default Style for " +
 			Selected_Style_Library.ToString();
 			stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find(Selected_Style_Library);
@@ -265,6 +267,7 @@ namespace Break_Edges
 			;
 			ToolLibrary.SetActive();
 			Select_Tool_comboBox.Items.Clear();
+			Selected_Tool = null;
 			foreach (ToolDefinition tool in ToolLibrary) {
 				Select_Tool_comboBox.Items.Add(tool.DisplayName);
 			}
@@ -319,10 +322,11 @@ namespace Break_Edges
 					}
 					;
 					// Only a tool whose profile is Vee (tooltype 4) is accepted. For any other
-					// profile the handler returns, and the angle keeps its previous value.
+					// profile the handler clears the selected tool and returns.
 					if (tooltype != 4) {
 						MessageBox.Show(
 						TextTranslation.Translate("The tool selected is not specified as a V-cutter in the tool library:"));
+						Selected_Tool = null;
 						return;
 					}
 					V_Cutter_Angle = tool.VeeAngle;
@@ -334,6 +338,7 @@ namespace Break_Edges
 						"V Cutter Angle Error Check that you have entered a " +
 						" positive Number Greater than Zero and less than or equal " +
 						"to 90 in your tool definition:"));
+						Selected_Tool = null;
 						return;
 					}
 				}

@@ -1,6 +1,6 @@
 // Stand-in of the host program's user interface API, written for this plug-in: not the host's code.
-// A plain main window with a Plugins menu, one view holding a drawing, and a list of the machining
-// operations inserted.
+// A plain main window with a Plugins menu, the active view holding a drawing (another drawing is
+// opened by setting a new view active), and a list of the machining operations inserted.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,7 +32,7 @@ namespace CamBam.UI
 		List<Polyline> Selection { get; }
 	}
 
-	class CADView : ICADView
+	public class CADView : ICADView
 	{
 		public CADFile CADFile { get; } = new CADFile();
 		public ViewGrid Grid { get; } = new ViewGrid();
@@ -54,7 +54,7 @@ namespace CamBam.UI
 		public static CamBamUI MainUI { get; private set; }
 		public MainMenus Menus { get; } = new MainMenus();
 		public CADFileTree CADFileTree { get; } = new CADFileTree();
-		public ICADView ActiveView { get; } = new CADView();
+		public ICADView ActiveView { get; set; } = new CADView();
 		readonly ListBox operations = new ListBox { Dock = DockStyle.Fill };
 
 		public CamBamUI()

@@ -53,6 +53,9 @@ namespace Break_Edges.Tests
 				Assert.Equal("Standard-in", part.StyleLibrary);
 				Assert.Equal("Finish", part.Style);
 				Assert.Equal("Finish", ((MOPProfile)part.MachineOps.Single()).Style);
+				Host.Pick(form, "Select_Style_Library_comboBox", "Standard-mm");
+				form.Create_Mop_Click(null, EventArgs.Empty);
+				Assert.Equal("", Host.File.Parts.Last().Style);
 			}
 		}
 
@@ -67,6 +70,27 @@ namespace Break_Edges.Tests
 				Host.Pick(form, "Select_Tool_comboBox", tool);
 				Assert.Equal(message == null ? 0 : 1, Host.Messages.Count);
 				Assert.All(Host.Messages, text => Assert.Contains(message, text));
+			}
+		}
+
+		[Theory]
+		[InlineData("6mm End Mill", null)]
+		[InlineData("12mm V-Cutter 120°", null)]
+		[InlineData(null, "Default-in")]
+		public void A_rejected_tool_or_one_of_another_library_is_not_used(string tool, string toolLibrary)
+		{
+			using (Form1 form = Host.Open(DrawingUnits.Millimeters, 0)) {
+				Host.Pick(form, "Select_Tool_Library_comboBox", "Default-mm");
+				Host.Pick(form, "Select_Tool_comboBox", Vee90mm);
+				if (tool != null) {
+					Host.Pick(form, "Select_Tool_comboBox", tool);
+				}
+				if (toolLibrary != null) {
+					Host.Pick(form, "Select_Tool_Library_comboBox", toolLibrary);
+				}
+				form.Create_Mop_Click(null, EventArgs.Empty);
+				Assert.Contains("Please select a tool", Host.Messages.Last());
+				Assert.Empty(Host.File.Parts);
 			}
 		}
 
@@ -104,6 +128,19 @@ namespace Break_Edges.Tests
 				CAMStyleLibrary styles = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-mm");
 				new Class_Add_New_Profile_Mop().createMOP(Host.File, 3.4142, 1.7071, 2, 0.7071, Vee90mm, 4, styles.Find(""), null, styles, profile, 0);
 				Assert.Equal(-0.7071, profile.RoughingClearance.Value, 4);
+			}
+		}
+
+		[Theory]
+		[InlineData(1, ToolProfiles.EndMill)]
+		[InlineData(2, ToolProfiles.BallNose)]
+		public void createMOP_gives_the_tool_type_its_tool_profile(int toolType, ToolProfiles toolProfile)
+		{
+			using (Host.Open(DrawingUnits.Millimeters, 0)) {
+				MOPProfile profile = new MOPProfile(Host.File, Host.UI.ActiveView.Selection);
+				CAMStyleLibrary styles = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-mm");
+				new Class_Add_New_Profile_Mop().createMOP(Host.File, 6, 1, 1, 0, "6mm", toolType, styles.Find(""), null, styles, profile, 0);
+				Assert.Equal(toolProfile, profile.ToolProfile.Value);
 			}
 		}
 

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Break_Edges.Tests
 {
-	// One stand-in host for all tests, as Form1.view is read once; each test gets a new drawing.
+	// One stand-in host for all tests; each test opens a new drawing.
 	static class Host
 	{
 		public static readonly List<string> Messages = new List<string>();
@@ -43,10 +43,8 @@ namespace Break_Edges.Tests
 		// A new drawing in the given units, with a selected square at each Z, and the dialog opened from the Plugins menu.
 		public static Form1 Open(DrawingUnits units, params double[] shapeZ)
 		{
+			UI.ActiveView = new CADView();
 			UI.ActiveView.Grid.DrawingUnits = units;
-			File.Parts.Clear();
-			File.Shapes.Clear();
-			UI.ActiveView.Selection.Clear();
 			Messages.Clear();
 			foreach (double z in shapeZ) {
 				Polyline square = new Polyline { Closed = true };
