@@ -167,8 +167,6 @@ namespace Break_Edges
 			}
 			else {
 				ToolLibrary = CamBamConfig.Defaults.ToolLibraries.Find("Default-in");
-				;
-				;
 				stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-in");
 				stylelibrary.SetActive();
 				// This is 1 mm expressed in inches, so inch drawings start from the same physical
@@ -178,7 +176,7 @@ namespace Break_Edges
 				imp = true;
 			}
 			foreach (CAMStyleLibrary lib in CamBamConfig.Defaults.CAMStyleFolder) {
-				Select_Style_Library_comboBox.Items.Add(lib.Name);;
+				Select_Style_Library_comboBox.Items.Add(lib.Name);
 			}
 			foreach (ToolLibrary lib in CamBamConfig.Defaults.ToolLibraries) {
 				Select_Tool_Library_comboBox.Items.Add(lib.Name);
@@ -189,7 +187,6 @@ namespace Break_Edges
 			// Looking up an empty name is how the default style of the library is obtained here.
 			// Set_Style_To_Default relies on the same lookup.
 			style = stylelibrary.Find("");
-			;
 			style.GetCAMStyle();
 			style.SetActive();
 			view = CamBamUI.MainUI.ActiveView;
@@ -248,9 +245,7 @@ namespace Break_Edges
 			if (Selected_Style != "") {
 				style = stylelibrary.Find(Selected_Style);
 				style.GetCAMStyle();
-				;
 			}
-			;
 		}
 
 		void Select_Tool_Library_comboBox_SelectedIndexChanged(object sender,
@@ -263,8 +258,6 @@ namespace Break_Edges
 			}
 			ToolLibrary =
 			CamBamConfig.Defaults.ToolLibraries.Find(Selected_Tool_Library);
-			;
-			;
 			ToolLibrary.SetActive();
 			Select_Tool_comboBox.Items.Clear();
 			Selected_Tool = null;
@@ -281,8 +274,6 @@ namespace Break_Edges
 			if (Selected_Tool == "") {
 				Selected_Tool = null;
 			}
-			;
-			;
 			indexoftool = Select_Tool_comboBox.SelectedIndex;
 			toolname = Select_Tool_comboBox.SelectedItem.ToString();
 			ToolDefinition tooldefinition = new ToolDefinition();
@@ -291,11 +282,7 @@ namespace Break_Edges
 			foreach (ToolDefinition tool in ToolLibrary) {
 				if (tool.DisplayName == toolname) {
 					V_Cutter_Diameter = tool.Diameter;
-					;
-					;
 					V_tool_number = tool.Index;
-					;
-					;
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.EndMill) {
 						tooltype = 1;
 					}
@@ -305,7 +292,6 @@ namespace Break_Edges
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.BullNose) {
 						tooltype = 3;
 					}
-					;
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Drill)
 					{
 						tooltype = 6;
@@ -320,7 +306,6 @@ namespace Break_Edges
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Generic) {
 						tooltype = 7;
 					}
-					;
 					// Only a tool whose profile is Vee (tooltype 4) is accepted. For any other
 					// profile the handler clears the selected tool and returns.
 					if (tooltype != 4) {
@@ -457,7 +442,6 @@ namespace Break_Edges
 				MessageBox.Show(TextTranslation.Translate("WARNING - No Shapes Selected: "), TextTranslation.Translate("Warning..."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			;
 			Class_Add_New_Profile_Mop mop = new Class_Add_New_Profile_Mop();
 			CamBam.CAM.MOPProfile mopprofilee = new CamBam.CAM.MOPProfile(view.CADFile,
 			view.Selection);
@@ -490,27 +474,22 @@ namespace Break_Edges
 		{
 			if (Selected_Style_Library != null) {
 				stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find(Selected_Style_Library);
-				;
 				stylelibrary.SetActive();
 			}
 			else {
 				if (Drawing_units == "Millimeters" || Drawing_units == "Meters" ||
 				Drawing_units == "Centimeters") {
 					stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-mm");
-					;
 					stylelibrary.SetActive();
 				}
 				if (Drawing_units == "Inches" || Drawing_units == "Thousandths") {
 					stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-in");
-					;
 					stylelibrary.SetActive();
 				}
 			}
 			if (Selected_Style != null) {
 				style = stylelibrary.Find(Selected_Style);
-				;
 				style.GetCAMStyle();
-				;
 				style.SetActive();
 			}
 			else {
@@ -519,8 +498,6 @@ namespace Break_Edges
 			if (Selected_Tool_Library != null) {
 				ToolLibrary =
 				CamBamConfig.Defaults.ToolLibraries.Find(Selected_Tool_Library);
-				;
-				;
 				ToolLibrary.SetActive();
 			}
 		}
@@ -530,7 +507,6 @@ namespace Break_Edges
 		public void Set_Style_To_Default()
 		{
 			style = stylelibrary.Find("");
-			;
 			style.GetCAMStyle();
 			style.SetActive();
 		}
