@@ -35,12 +35,11 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 
 			// Cleared before the new part is made active so only the new part is selected.
 			CamBamUI.MainUI.CADFileTree.SelectedParts.Clear();
-			CAMPart new_part = new CAMPart();
-			new_part = file.CreatePart(m_string);
+			CAMPart new_part = file.CreatePart(m_string);
 			if (Selected_Style_Library!=null)
       {
-        new_part.StyleLibrary = @Selected_Style_Library.ToString();
-        new_part.Style = @style.ToString();
+        new_part.StyleLibrary = Selected_Style_Library;
+        new_part.Style = style.ToString();
       }
 			file.ActivePart = new_part;
 
@@ -138,7 +137,7 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 			// 7. Insert the MOP
 			try
 			{
-				CamBamUI.MainUI.InsertMOP((MachineOp)profile);
+				CamBamUI.MainUI.InsertMOP(profile);
 			}
 			catch(Exception)
 			{
@@ -160,10 +159,8 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
  		{
 			bool m_exists = false;
 			MachineOps m_ops = new_part.MachineOps;
-			string m_list_mops = "";
 			foreach (MachineOp m_op in m_ops) 
 			{
-					m_list_mops = m_list_mops + "," + m_op.Name;
 					if(m_op.Name.Equals(name))
 					{
 						m_exists = true;
@@ -180,10 +177,8 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
  		{
 			bool m_exists = false;
 			CAMParts m_parts = file.Parts;
-			string m_list_part = "";
 			foreach (CAMPart m_op in m_parts) 
 			{
-				m_list_part = m_list_part + "," + m_op.Name;
 				if(m_op.Name.Equals(partname))
 				{
 					m_exists = true;

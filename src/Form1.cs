@@ -191,7 +191,6 @@ namespace Break_Edges
 			style.SetActive();
 			view = CamBamUI.MainUI.ActiveView;
 			file = CamBamUI.MainUI.ActiveView.CADFile;
-			ShapeList original_list = new ShapeList();
 
 			TextTranslation.Translate(this);
 			Select_Style_Library_comboBox.Text = TextTranslation.Translate(Select_Style_Library_comboBox.Text);
@@ -218,7 +217,6 @@ namespace Break_Edges
 			if (Selected_Style_Library == "") {
 				Selected_Style_Library = null;
 			}
-			Select_Style_comboBox1.Items.Clear();
 			Select_Style_comboBox1.Items.Clear();
 			Selected_Style = null;
 			Select_Style_comboBox1.Text = "Using Default Style for " +
@@ -276,7 +274,6 @@ namespace Break_Edges
 			}
 			indexoftool = Select_Tool_comboBox.SelectedIndex;
 			toolname = Select_Tool_comboBox.SelectedItem.ToString();
-			ToolDefinition tooldefinition = new ToolDefinition();
 			// The tool is matched by its display name, so if two tools share a name, the last
 			// match wins.
 			foreach (ToolDefinition tool in ToolLibrary) {
@@ -406,7 +403,6 @@ namespace Break_Edges
 				"A positive Number Greater than Zero:"));
 				return;
 			}
-			V_Cutter_Chamfer_Width = V_Cutter_Chamfer_Width;
 			// Half the tool's included angle, in radians, times the chamfer face width gives the
 			// horizontal half-width of the chamfer. For a 90 degree tool and width 1: sin(45°) × 1
 			// = 0.7071. That value is kept as the profile offset.
