@@ -84,10 +84,10 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 
 			// 3.2) ToolProfile
 			int m_ToolNumber=0;
-			// End mill maps to 1 and ball nose to its own profile; any other tool type leaves 0.
+			// Each tool type maps to its own tool profile; any other tool type leaves 0.
 			if(toolType==(int) ToolScale.END_MILL)
 			{
-				m_ToolNumber=1;
+				m_ToolNumber=(int) ToolProfiles.EndMill;
 			}
 			else if (toolType==(int) ToolScale.BALLNOSE_MILL)
 			{
@@ -95,15 +95,15 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 			}
 			else if (toolType==(int) ToolScale.V_MILL)
 			{
-				m_ToolNumber=2;
+				m_ToolNumber=(int) ToolProfiles.Vee;
 			}
 			else if (toolType==(int) ToolScale.BULLNOSE_MILL)
 			{
-				m_ToolNumber=3;
+				m_ToolNumber=(int) ToolProfiles.BullNose;
 			}
 			else if (toolType==(int) ToolScale.ROUTER_MILL)
 			{
-				m_ToolNumber=4;
+				m_ToolNumber=(int) ToolProfiles.Engrave;
 			}
 	    
 			CBValue<ToolProfiles> toolNumber = profile.ToolProfile;

@@ -281,13 +281,13 @@ namespace Break_Edges
 					V_Cutter_Diameter = tool.Diameter;
 					V_tool_number = tool.Index;
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.EndMill) {
-						tooltype = 1;
+						tooltype = (int) ToolScale.END_MILL;
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.BallNose) {
-						tooltype = 2;
+						tooltype = (int) ToolScale.BALLNOSE_MILL;
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.BullNose) {
-						tooltype = 3;
+						tooltype = (int) ToolScale.BULLNOSE_MILL;
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Drill)
 					{
@@ -295,17 +295,17 @@ namespace Break_Edges
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Engrave)
 					{
-						tooltype = 5;
+						tooltype = (int) ToolScale.ROUTER_MILL;
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Vee) {
-						tooltype = 4;
+						tooltype = (int) ToolScale.V_MILL;
 					}
 					if (tool.ToolProfile == CamBam.CAM.ToolProfiles.Generic) {
 						tooltype = 7;
 					}
 					// Only a tool whose profile is Vee (tooltype 4) is accepted. For any other
 					// profile the handler clears the selected tool and returns.
-					if (tooltype != 4) {
+					if (tooltype != (int) ToolScale.V_MILL) {
 						MessageBox.Show(
 						TextTranslation.Translate("The tool selected is not specified as a V-cutter in the tool library:"));
 						Selected_Tool = null;
