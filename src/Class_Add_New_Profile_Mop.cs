@@ -15,27 +15,27 @@ namespace Break_Edges
 public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cutting_Depth, int V_tool_number, double V_Cutter_Offset, string toolname, int toolType, CAMStyle style, string Selected_Style_Library,CAMStyleLibrary stylelibrary, MOPProfile profile, double stock_surface)
 {
 
-			bool bb = true;
-			int ii = 0;
+			bool part_exists = true;
+			int part_suffix = 0;
 
 			// 1) Create a new part
-			string m_string = "Break Edges Part ";
+			string m_part_name = "Break Edges Part ";
 			// At most 20 checks, so the name can still clash with an existing part if all suffixes
 			// 01 to 19 are taken.
-			while(bb & ii < 20)
+			while(part_exists & part_suffix < 20)
 			{			
-				ii=ii+1;
-				bb = PartExists(file,m_string);
-				if (bb)
+				part_suffix=part_suffix+1;
+				part_exists = PartExists(file,m_part_name);
+				if (part_exists)
 				{
-					// Two-digit suffix, e.g. ii = 3 gives "Break Edges Part -> 03".
-					m_string = "Break Edges Part -> "+  ii.ToString("00");
+					// Two-digit suffix, e.g. part_suffix = 3 gives "Break Edges Part -> 03".
+					m_part_name = "Break Edges Part -> "+  part_suffix.ToString("00");
 				}
 			}
 
 			// Cleared before the new part is made active so only the new part is selected.
 			CamBamUI.MainUI.CADFileTree.SelectedParts.Clear();
-			CAMPart new_part = file.CreatePart(m_string);
+			CAMPart new_part = file.CreatePart(m_part_name);
 			if (Selected_Style_Library!=null)
       {
         new_part.StyleLibrary = Selected_Style_Library;
@@ -50,23 +50,23 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 
 			// 2.2a) Set the MOP Name
 			profile.Name = TextTranslation.Translate("Break Edges ");
-			string m_mop_string = profile.Name;
-			bool bb2 = true;
-			int ii2 = 0;
+			string m_mop_name = profile.Name;
+			bool mop_exists = true;
+			int mop_suffix = 0;
 			// Names are checked only inside the new part, so the first check normally finds no
 			// clash.
-			while(bb2 & ii2 < 20)
+			while(mop_exists & mop_suffix < 20)
 			{			
-				ii2=ii2+1;
-				bb2 = MOPexists(m_mop_string,style,profile, file, new_part);
-				if (bb2)
+				mop_suffix=mop_suffix+1;
+				mop_exists = MOPexists(m_mop_name,style,profile, file, new_part);
+				if (mop_exists)
 				{
 					// Suffix is appended to the base name each time, giving "Break Edges -01", not
 					// a growing chain.
-					m_mop_string = profile.Name + "-" +  ii2.ToString("00");
+					m_mop_name = profile.Name + "-" +  mop_suffix.ToString("00");
 				}
 			}
-			profile.Name = m_mop_string;
+			profile.Name = m_mop_name;
 			
 
 			// 2.2b) Set the MOP toolnumber
@@ -78,37 +78,37 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
 
 			// 3) Create the tool and populate
 			// 3.1) Diameter
-			CBValue<double> resizeRadDouble = profile.ToolDiameter;
-			resizeRadDouble.SetValue(V_Cutter_Diameter);
-			profile.ToolDiameter = resizeRadDouble;
+			CBValue<double> toolDiameter = profile.ToolDiameter;
+			toolDiameter.SetValue(V_Cutter_Diameter);
+			profile.ToolDiameter = toolDiameter;
 
 			// 3.2) ToolProfile
-			int m_ToolNumber=0;
+			int m_ToolProfile=0;
 			// Each tool type maps to its own tool profile; any other tool type leaves 0.
 			if(toolType==(int) ToolScale.END_MILL)
 			{
-				m_ToolNumber=(int) ToolProfiles.EndMill;
+				m_ToolProfile=(int) ToolProfiles.EndMill;
 			}
 			else if (toolType==(int) ToolScale.BALLNOSE_MILL)
 			{
-				m_ToolNumber=(int) ToolProfiles.BallNose;
+				m_ToolProfile=(int) ToolProfiles.BallNose;
 			}
 			else if (toolType==(int) ToolScale.V_MILL)
 			{
-				m_ToolNumber=(int) ToolProfiles.Vee;
+				m_ToolProfile=(int) ToolProfiles.Vee;
 			}
 			else if (toolType==(int) ToolScale.BULLNOSE_MILL)
 			{
-				m_ToolNumber=(int) ToolProfiles.BullNose;
+				m_ToolProfile=(int) ToolProfiles.BullNose;
 			}
 			else if (toolType==(int) ToolScale.ROUTER_MILL)
 			{
-				m_ToolNumber=(int) ToolProfiles.Engrave;
+				m_ToolProfile=(int) ToolProfiles.Engrave;
 			}
 	    
-			CBValue<ToolProfiles> toolNumber = profile.ToolProfile;
-			toolNumber.SetValue(m_ToolNumber);
-			profile.ToolProfile = toolNumber;
+			CBValue<ToolProfiles> toolProfile = profile.ToolProfile;
+			toolProfile.SetValue(m_ToolProfile);
+			profile.ToolProfile = toolProfile;
 			
 			// 4. Now set the Start depth of the stock
 			CBValue<double> stockSurface = profile.StockSurface;      
@@ -177,9 +177,9 @@ public void createMOP(CADFile file, double V_Cutter_Diameter, double V_Cutter_Cu
  		{
 			bool m_exists = false;
 			CAMParts m_parts = file.Parts;
-			foreach (CAMPart m_op in m_parts) 
+			foreach (CAMPart m_part in m_parts) 
 			{
-				if(m_op.Name.Equals(partname))
+				if(m_part.Name.Equals(partname))
 				{
 					m_exists = true;
 				}

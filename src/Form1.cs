@@ -48,7 +48,7 @@ namespace Break_Edges
 
 		public string Selected_Tool;
 		public string Selected_Tool_Library;
-		public bool Create_Profife_Mop;
+		public bool Create_Profile_Mop;
 		public int indexoftool;
 		private double V_Cutter_Radius {
 			get;
@@ -138,7 +138,7 @@ namespace Break_Edges
 			get;
 			set;
 		}
-		bool imp {
+		bool imperial {
 			get;
 			set;
 		}
@@ -147,7 +147,7 @@ namespace Break_Edges
 			get;
 			set;
 		}
-		bool Reload_LIbs;
+		bool Reload_Libs;
 		#endregion
 		
 		public Form1()
@@ -163,7 +163,7 @@ namespace Break_Edges
 				stylelibrary = CamBamConfig.Defaults.CAMStyleFolder.Find("Standard-mm");
 				ToolLibrary = CamBamConfig.Defaults.ToolLibraries.Find("Default-mm");
 				stylelibrary.SetActive();
-				imp = false;
+				imperial = false;
 			}
 			else {
 				ToolLibrary = CamBamConfig.Defaults.ToolLibraries.Find("Default-in");
@@ -173,7 +173,7 @@ namespace Break_Edges
 				// defaults as metric ones.
 				Cutting_Edge_Distance_From_Tip_textBox.Text = "0.03937";
 				Desired_Cut_width_textBox.Text = "0.03937";
-				imp = true;
+				imperial = true;
 			}
 			foreach (CAMStyleLibrary lib in CamBamConfig.Defaults.CAMStyleFolder) {
 				Select_Style_Library_comboBox.Items.Add(lib.Name);
@@ -366,13 +366,13 @@ namespace Break_Edges
 				System.Convert.ToDouble(Cutting_Edge_Distance_From_Tip_textBox.Text);
 				// The tip distance must be at least 1 in drawing units: 1 mm for metric, 0.03937
 				// for inch drawings. This matches the defaults set in the constructor.
-				if (Cutting_Position_on_Blade_value <= 0.99 && imp == false) {
+				if (Cutting_Position_on_Blade_value <= 0.99 && imperial == false) {
 					MessageBox.Show(TextTranslation.Translate("WARNING - Cutting position " +
 					" must be greater than or equal to 1 mm"), TextTranslation.Translate(
 					"Warning..."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
-				if (Cutting_Position_on_Blade_value <= 0.03936 && imp == true) {
+				if (Cutting_Position_on_Blade_value <= 0.03936 && imperial == true) {
 					MessageBox.Show(TextTranslation.Translate("WARNING - Cutting position " +
 					" must be greater than oe equal to 0.03937 thou "), TextTranslation.Translate
 					("Warning..."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -439,7 +439,7 @@ namespace Break_Edges
 				return;
 			}
 			Class_Add_New_Profile_Mop mop = new Class_Add_New_Profile_Mop();
-			CamBam.CAM.MOPProfile mopprofilee = new CamBam.CAM.MOPProfile(view.CADFile,
+			CamBam.CAM.MOPProfile mopprofile = new CamBam.CAM.MOPProfile(view.CADFile,
 			view.Selection);
 			// A style whose full name contains "<Default>" is replaced by the active library's
 			// default before the operation is built.
@@ -448,7 +448,7 @@ namespace Break_Edges
 			}
 			mop.createMOP(file, V_Cutter_Diameter, V_Cutter_Cutting_Depth, V_tool_number,
 			V_Cutter_Offset, toolname, tooltype, style, Selected_Style_Library,
-			stylelibrary, mopprofilee, stock_surface);
+			stylelibrary, mopprofile, stock_surface);
 			MyShapeList.Clear();
 			// After each run the style is reset to the library default. A later run then starts
 			// from the default unless Reload_Libraries finds a stored style name.
